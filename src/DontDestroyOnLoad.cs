@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class DontDestroyOnLoad : MonoBehaviour
+{
+    void Start()
+    {
+		
+    }
+
+    void Update()
+    {
+
+    }
+
+    void Awake()
+    {
+        DontDestroyOnLoad(transform.gameObject);
+    }
+}
