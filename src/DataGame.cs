@@ -284,7 +284,7 @@ public class DataGame : MonoBehaviour
 			sdm.resetData();
 			xmldoc = new XmlDocument();
 			xmldoc.XmlResolver = null;
-            xmldoc.Load(path);
+            xmldoc = getXmlDocFromFile(path);
 			generalList = xmldoc.GetElementsByTagName("general");
 		}
 		else
@@ -303,7 +303,7 @@ public class DataGame : MonoBehaviour
 					sdm.resetData();
 					xmldoc = new XmlDocument();
 					xmldoc.XmlResolver = null;
-					xmldoc.Load(path);
+					xmldoc = getXmlDocFromFile(path);
 					generalList = xmldoc.GetElementsByTagName("general");
 					
 					break;

@@ -1,0 +1,4 @@
+public enum EDeathType
+{
+	DEATH_TYPE_NORMAL
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class LevelSaveData : CommonSaveData
+{
+	public bool perfect;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TPlayer : MonoBehaviour
+{
+	public GameObject character;
+}

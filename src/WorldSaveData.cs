@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class WorldSaveData : CommonSaveData
+{
+	public LevelSaveData[] datas;
+}
