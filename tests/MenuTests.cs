@@ -10,11 +10,6 @@ public class MenuTests
 		return Resources.Load(path) as GameObject;
 	}
 
-	static void assertCamera(float x, float y)
-	{
-		Assert.Equal(new Vector3(x, y, -10).ToString(), Camera.main.transform.position.ToString());
-	}
-
 	[Fact]
 	public void dailyOfferResultLoadsSplashScreen()
 	{
@@ -114,12 +109,12 @@ public class MenuTests
 
 			menu.onShopHandler();
 			Assert.Contains("OverlayText: " + BillingService.UNPAID, scene.log.ToString());
-			assertCamera(20, -30);
+			Scene.assertCamera(20, -30);
 
 			Scene.press(KeyCode.Escape);
-			assertCamera(20, -20);
+			Scene.assertCamera(20, -20);
 			Scene.press(KeyCode.Escape);
-			assertCamera(0, 0);
+			Scene.assertCamera(0, 0);
 			Assert.Equal("", Application.loadedLevelName);
 			Scene.press(KeyCode.Escape);
 			Assert.Equal("selectStageMenu", Application.loadedLevelName);
@@ -179,17 +174,17 @@ public class MenuTests
 			GlobalData.instance().shoppingScreen = true;
 			menu.createNeedMoreDNAScreen("You need 100 DNA");
 			Assert.Equal("You need 100 DNA", GameObject.Find("OverlayMainText").GetComponent<tk2dTextMesh>().text);
-			assertCamera(0, -20);
+			Scene.assertCamera(0, -20);
 			Scene.click("BackButtonBuyScreen");
 			Assert.False(GlobalData.instance().shoppingScreen);
-			assertCamera(0, 0);
+			Scene.assertCamera(0, 0);
 
 			menu.createNeedMoreDNAScreen();
 			Scene.click("BuyButton");
-			assertCamera(20, -30);
+			Scene.assertCamera(20, -30);
 			Scene.press(KeyCode.Escape);
 			Scene.press(KeyCode.Escape);
-			assertCamera(0, 0);
+			Scene.assertCamera(0, 0);
 			Assert.Equal("", Application.loadedLevelName);
 			Scene.press(KeyCode.Escape);
 			Assert.Equal("selectCharacterMenu", Application.loadedLevelName);

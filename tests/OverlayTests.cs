@@ -4,11 +4,6 @@ using Xunit;
 /// <summary>Jobs 10 to 13: the OK/Cancel dialog, the message screen, need more DNA and the pause screen.</summary>
 public class OverlayTests
 {
-	static void assertCamera(float x, float y)
-	{
-		Assert.Equal(new Vector3(x, y, -10).ToString(), Camera.main.transform.position.ToString());
-	}
-
 	[Fact]
 	public void okCancelDialogPutsTheCameraBackAndSendsEachCallback()
 	{
@@ -22,12 +17,12 @@ public class OverlayTests
 			dialog.setCallBackCancel(receiver.gameObject, "onCancel");
 
 			dialog.focusScreen();
-			assertCamera(5, 6);
+			Scene.assertCamera(5, 6);
 			Scene.click("OKButton");
-			assertCamera(1, 2);
+			Scene.assertCamera(1, 2);
 			dialog.focusScreen();
 			Scene.click("CancelButton");
-			assertCamera(1, 2);
+			Scene.assertCamera(1, 2);
 			Assert.Equal(new[] { "ok", "cancel" }, receiver.calls);
 		}
 	}
@@ -53,9 +48,9 @@ public class OverlayTests
 			message.setMessage("Hello");
 			message.focusScreen();
 			Assert.Contains("OverlayText: Hello", scene.log.ToString());
-			assertCamera(7, 8);
+			Scene.assertCamera(7, 8);
 			Scene.press(KeyCode.Escape);
-			assertCamera(0, 0);
+			Scene.assertCamera(0, 0);
 			Scene.press(KeyCode.Escape);
 			back.Click();
 			Assert.Single(receiver.calls);
@@ -91,20 +86,20 @@ public class OverlayTests
 			Assert.Equal(15, SaveDataManager.instance().dna);
 			Assert.Contains("Analytics event: BTN_FREE_DNA_OBTAINED points=5", scene.log.ToString());
 			Assert.Contains("OverlayText: Received 5 DNA", scene.log.ToString());
-			assertCamera(0, -30);
+			Scene.assertCamera(0, -30);
 
 			Scene.click("BackButtonBuyScreen");
 			Scene.click("BuyButton");
 			Scene.click("TapjoyButton");
 			Assert.Empty(receiver.calls);
 			Scene.press(KeyCode.Escape);
-			assertCamera(0, -20);
+			Scene.assertCamera(0, -20);
 			Assert.True(screen.hudEnabled && screen.focused);
 
 			Scene.click("BuyButton");
 			screen.focusScreen();
 			Scene.press(KeyCode.Escape);
-			assertCamera(0, 0);
+			Scene.assertCamera(0, 0);
 			Assert.Equal(new[] { "shop", "back" }, receiver.calls);
 			Scene.resetGame();
 			SaveDataManager.instance().loadData();

@@ -66,6 +66,11 @@ public class Scene : IDisposable
 		GameObject.Find(button).GetComponent<tk2dButton>().Click();
 	}
 
+	public static void assertCamera(float x, float y)
+	{
+		Xunit.Assert.Equal(new Vector3(x, y, -10).ToString(), Camera.main.transform.position.ToString());
+	}
+
 	/// <summary>A new save, as the start-up writes it.</summary>
 	public static SaveDataManager newSave()
 	{
