@@ -202,9 +202,6 @@ namespace UnityEngine
 		{
 			GameObject copy = new GameObject(name, false);
 			copy.activeSelf = activeSelf;
-			copy.transform.localPosition = transform.localPosition;
-			copy.transform.localScale = transform.localScale;
-			copy.transform.localEulerAngles = transform.localEulerAngles;
 			copy.transform.setParent(parent);
 			clones[this] = copy;
 			clones[transform] = copy.transform;
