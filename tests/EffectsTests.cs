@@ -38,6 +38,8 @@ public class EffectsTests
 			GameObject track = GameObject.Find("MenuTheme(Clone)");
 			Assert.True(track.audio.isPlaying);
 
+			Application.LoadLevel("selectCharacterMenu");
+			Scene.step();
 			music.setMusicTrack("Prefabs/Music/MenuTheme");
 			music.setMusicTrack("Prefabs/Music/Missing");
 			Assert.Same(track, GameObject.Find("MenuTheme(Clone)"));
