@@ -225,6 +225,7 @@ public class TTapjoyManager {
 			TapjoyPlugin.getDisplayAdSucceeded += getDisplayAdSucceededHandler;	
 			TapjoyPlugin.getDisplayAdFailed += getDisplayAdFailedHandler;
 			
+			this.adBannerHidden = false;
 			TapjoyPlugin.GetDisplayAd();
 		}
 	}
@@ -261,7 +262,6 @@ public class TTapjoyManager {
 		}
 		
 		bannerAdded = true;
-		this.adBannerHidden = false;
 	}
 	
 	/// <summary>

@@ -61,6 +61,7 @@ public class AdsTests
 		{
 			TTapjoyManager tapjoy = TTapjoyManager.instance();
 			tapjoy.initialize("app", "secret", null);
+			tapjoy.hideAdBannerView();
 			tapjoy.showAdBannerView(onPoints, 10, 20);
 			Assert.True(tapjoy.bannerAdded);
 			Assert.True(TapjoyPlugin.displayAdVisible);
