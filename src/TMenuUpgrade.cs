@@ -75,6 +75,11 @@ public class TMenuUpgrade : MonoBehaviour
 			break;
 		}
 		
+		updateCurrentDNA();
+	}
+	
+	public void updateCurrentDNA()
+	{
 		// Commit only runs when the text changes, which avoids rebuilding the mesh for nothing.
 		if(currentDna.text != "x"+save.dna) {
 			currentDna.text = "x"+save.dna;
@@ -148,6 +153,7 @@ public class TMenuUpgrade : MonoBehaviour
 			needMoreDNAScreenScript.setCameraPositionOnBack(positionCameraUpgradeScreen.x, positionCameraUpgradeScreen.y, positionCameraUpgradeScreen.z);
 			needMoreDNAScreenScript.setCallBack(this.gameObject, "backNeedMoreDNA");
 			needMoreDNAScreenScript.setShopCallBack(this.gameObject, "createShopScreen");
+			needMoreDNAScreenScript.setRequestUpdateCallBack(this.gameObject, "updateCurrentDNA");
 			needMoreDNAScreenScript.init();
 		} 
 		

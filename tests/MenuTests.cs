@@ -168,12 +168,17 @@ public class MenuTests
 	{
 		using (Scene scene = new Scene())
 		{
-			Scene.newSave();
+			Scene.newSave().dna = 40;
+			TTapjoyManager.instance().initialize("app", "secret", null);
 			TMenuUpgrade menu = upgradeMenu();
 
 			GlobalData.instance().shoppingScreen = true;
 			menu.createNeedMoreDNAScreen("You need 100 DNA");
 			Assert.Equal("You need 100 DNA", GameObject.Find("OverlayMainText").GetComponent<tk2dTextMesh>().text);
+			TapjoyPlugin.AwardTapPoints(25);
+			Scene.click("TapjoyButton");
+			Scene.click("BackButton");
+			Assert.Equal("x65", GameObject.Find("CurrentDNA").GetComponent<tk2dTextMesh>().text);
 			Scene.assertCamera(0, -20);
 			Scene.click("BackButtonBuyScreen");
 			Assert.False(GlobalData.instance().shoppingScreen);
