@@ -79,6 +79,15 @@ public class AdsTests
 			TapjoyPlugin.CloseDisplayAd();
 			Assert.Equal("True 8 Success", result);
 
+			// A hide asked while the first fetch is pending keeps the banner hidden, and the next show shows it.
+			Scene.resetGame();
+			tapjoy = TTapjoyManager.instance();
+			TapjoyPlugin.getDisplayAdSucceeded += tapjoy.hideAdBannerView;
+			tapjoy.showAdBannerView(onPoints, 10, 20);
+			Assert.False(TapjoyPlugin.displayAdVisible);
+			tapjoy.showAdBannerView(onPoints, 10, 20);
+			Assert.True(TapjoyPlugin.displayAdVisible);
+
 			tapjoy.sendPPAAction("level_done");
 			Assert.Contains("Ad service action complete: level_done", scene.log.ToString());
 		}
