@@ -134,14 +134,13 @@ public class TMenuStageStatus : MonoBehaviour
 	void Update()
 	{
 		
-		// With no shop open this calls onBackHandler, then the else below calls it again, so the
-		// stage menu load is requested twice.
+		// With no shop open this calls onBackHandler once; while the shop or its message is focused,
+		// Escape is left to the shop.
 		if(Input.GetKeyDown(KeyCode.Escape)) {
 			if(shopScreenScript == null) {
 				onBackHandler();
 				print("Stage status back: nulls");
-			}
-			if(shopScreenScript != null && (shopScreenScript.focused || shopScreenScript.messageScreenFocused)) {
+			} else if(shopScreenScript != null && (shopScreenScript.focused || shopScreenScript.messageScreenFocused)) {
 				
 			} else {
 				print("Stage status back");

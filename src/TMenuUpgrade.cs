@@ -97,13 +97,13 @@ public class TMenuUpgrade : MonoBehaviour
 	void Update()
 	{
 		if(Input.GetKeyDown(KeyCode.Escape)) {
-			// With no overlay open, back runs here and again in the else below.
+			// With no overlay open, back runs here only.
 			if(shopScreenScript == null && needMoreDNAScreenScript == null) {
 				onBackHandler();
 				print("Upgrade Monster back: nulls");
 			}
 			// While an overlay or its message is focused, Escape is left to that overlay.
-			if(shopScreenScript != null && (shopScreenScript.focused || shopScreenScript.messageScreenFocused)) {
+			else if(shopScreenScript != null && (shopScreenScript.focused || shopScreenScript.messageScreenFocused)) {
 				
 			} else if(needMoreDNAScreenScript != null && (needMoreDNAScreenScript.focused || needMoreDNAScreenScript.messageScreenFocused)) {
 				
