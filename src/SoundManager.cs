@@ -60,6 +60,7 @@ public class SoundManager
         {
 			GameObject.Destroy(currentTrack);
         }
+		currentPath = string.Empty;
 	}
 	
 	public void playMusic()
