@@ -5,6 +5,7 @@ public class TDataLoader : MonoBehaviour
 	protected TMessageCancelOKScreen messageScreenScript;
 	protected SaveDataManager save;
 	protected TTapjoyManager tapjoy;
+	protected bool stateChanged = false;
 	// Use this for initialization
 	protected void Start () 
 	{
@@ -91,8 +92,8 @@ public class TDataLoader : MonoBehaviour
 		catch(Exception e)
 		{     
 			Debug.Log("Error initializing flurry api: " + e.Message);
-			// An init failure moves straight on so startup never stalls; changeState may then run
-			// more than once.
+			// An init failure moves straight on so startup never stalls; changeState runs only once,
+			// so the ad service's callback then changes nothing.
 			changeState();
 		}
 		
@@ -144,6 +145,11 @@ public class TDataLoader : MonoBehaviour
 	
 	public void changeState()
 	{	
+		if (stateChanged)
+		{
+			return;
+		}
+		stateChanged = true;
 		// Both branches load the splash screen; the check is kept because it updates and saves the
 		// banner time, and the first run only clears firstTimeBanner.
 		if (fourHoursElapsed() && !save.firstTimeBanner)
